@@ -116,7 +116,7 @@ namespace NORVAVAN.WLIR_IR
                     NORVAVANFaceDrawInfo faceInfo = faceInfoList[i];
 
                     short faceID = (short)faceInfo.FaceID;
-                    NORVAVANTemperature temperature = new NORVAVANTemperature(faceInfo.CorrectedTemperature, TemperatureUnit.摄氏度);
+                    NORVAVANTemperature temperature = new NORVAVANTemperature(faceInfo.CorrectedTemperature, TemperatureUnit.K);
                     // Celsius times ten, rounded: 36.6 becomes 366. The casts to short wrap any
                     // value above 32767.
                     short tem = (short)(Math.Round(temperature.CurTemperature * 10));

@@ -1404,7 +1404,7 @@ namespace NORVAVAN.WLIR_IR
            {
                DateTime nowDateTime = DateTime.Now;
 
-               string reminderFilePath = Path.Combine(NORVAVANGlobal.Admin.SavePath, "Reminder\\");
+               string reminderFilePath = Path.Combine(NORVAVANGlobal.Admin.SavePath, "Reminder");
                String ymdPath = Path.Combine(reminderFilePath, nowDateTime.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture));
 
                if (!System.IO.Directory.Exists(ymdPath))
@@ -1749,7 +1749,7 @@ namespace NORVAVAN.WLIR_IR
             {
                 DateTime nowDateTime = DateTime.Now;
 
-                string defaultClearPath = Path.Combine(NORVAVANGlobal.Admin.SavePath, "Preview\\");
+                string defaultClearPath = Path.Combine(NORVAVANGlobal.Admin.SavePath, "Preview");
                 String ymdPath = Path.Combine(defaultClearPath, nowDateTime.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture));
 
                 if (!System.IO.Directory.Exists(ymdPath))
@@ -3567,7 +3567,7 @@ namespace NORVAVAN.WLIR_IR
 
             DateTime nowDateTime = DateTime.Now;
 
-            string defaultClearPath = Path.Combine(NORVAVANGlobal.Admin.SavePath, "Grab\\");
+            string defaultClearPath = Path.Combine(NORVAVANGlobal.Admin.SavePath, "Grab");
             String ymdPath = Path.Combine(defaultClearPath, nowDateTime.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture));
 
             if (!System.IO.Directory.Exists(ymdPath))
@@ -3676,7 +3676,7 @@ namespace NORVAVAN.WLIR_IR
         {
             DateTime nowDateTime = DateTime.Now;
 
-            string defaultClearPath = Path.Combine(NORVAVANGlobal.Admin.SavePath, "Preview\\");
+            string defaultClearPath = Path.Combine(NORVAVANGlobal.Admin.SavePath, "Preview");
             String ymdPath = Path.Combine(defaultClearPath, nowDateTime.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture));
 
             if (!System.IO.Directory.Exists(ymdPath))
@@ -3712,7 +3712,7 @@ namespace NORVAVAN.WLIR_IR
         {
             DateTime nowDateTime = DateTime.Now;
 
-            string reminderFilePath = Path.Combine(NORVAVANGlobal.Admin.SavePath, "Reminder\\");
+            string reminderFilePath = Path.Combine(NORVAVANGlobal.Admin.SavePath, "Reminder");
             String ymdPath = Path.Combine(reminderFilePath, nowDateTime.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture));
 
             if (!System.IO.Directory.Exists(ymdPath))

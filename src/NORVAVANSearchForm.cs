@@ -1,0 +1,10 @@
+using System;
+using System.Windows.Forms;
+
+namespace NORVAVAN.WLIR_IR
+{
+    public class NORVAVANSearchForm : Form
+    {
+        public NORVAVANSearchForm() => throw new NotImplementedException();
+    }
+}
