@@ -5,6 +5,9 @@ namespace NORVAVAN
 {
     public static class NORVAVANMath
     {
-        public static bool Equals(float a, float b) => throw new NotImplementedException();
+        /// <summary>
+        /// True when a and b differ by less than 1e-4.
+        /// </summary>
+        public static bool Equals(float a, float b) => Math.Abs(a - b) < 1e-4f;
     }
 }

@@ -11,8 +11,22 @@ namespace NORVAVAN.UsbSDK
 
     public class NORVAVANUsb2Detector
     {
-        public static NORVAVANUsb2Detector GetInstance() => throw new NotImplementedException();
-        public List<NORVAVANUsb2Node> DetectUsbDevice() => throw new NotImplementedException();
+        private static readonly NORVAVANUsb2Detector _Instance = new NORVAVANUsb2Detector();
+
+        public static NORVAVANUsb2Detector GetInstance() => _Instance;
+
+        /// <summary>
+        /// The stand-in infrared camera "usb:0" while ir/ has frames, else nothing.
+        /// </summary>
+        public List<NORVAVANUsb2Node> DetectUsbDevice()
+        {
+            List<NORVAVANUsb2Node> nodes = new List<NORVAVANUsb2Node>();
+            if (StandInFrames.Files("ir").Length > 0)
+            {
+                nodes.Add(new NORVAVANUsb2Node { Name = "usb:0" });
+            }
+            return nodes;
+        }
     }
 }
 
@@ -25,6 +39,17 @@ namespace NORVAVAN.ZUsbSDK
 
     public static class OWBZUsbSDK
     {
-        public static List<OWBZUsbNode> DetectUsbDevice() => throw new NotImplementedException();
+        /// <summary>
+        /// The stand-in infrared camera "usb:0" while ir/ has frames, else nothing.
+        /// </summary>
+        public static List<OWBZUsbNode> DetectUsbDevice()
+        {
+            List<OWBZUsbNode> nodes = new List<OWBZUsbNode>();
+            if (StandInFrames.Files("ir").Length > 0)
+            {
+                nodes.Add(new OWBZUsbNode { Address = "usb:0" });
+            }
+            return nodes;
+        }
     }
 }
