@@ -5,9 +5,12 @@ using NORVAVAN.Data;
 
 namespace NORVAVAN.WLIR_IR.Database
 {
+    /// <summary>
+    /// 系统设置 The settings: the one row (ID 1) of RP_Admin.
+    /// </summary>
     public class NORVAVANAdminObject : NORVAVANDbObject
     {
-        public NORVAVANAdminObject(IDbConnection connection) : base(connection) { }
+        public NORVAVANAdminObject(IDbConnection connection) : base(connection) { ID = 1; }
         public int ID { get; set; }
         public AlarmMode AlarmMode { get; set; }
         public string ModbusIP { get; set; }
@@ -24,7 +27,13 @@ namespace NORVAVAN.WLIR_IR.Database
         public TemperatureUnit TemperatureUnit { get; set; }
         public int TemperatureDecimal { get; set; }
         public DistanceUnit DistanceUnit { get; set; }
-        public override bool GetObjectByKey() => throw new NotImplementedException();
-        public override bool UpdateObject() => throw new NotImplementedException();
+        /// <summary>
+        /// Reads the row of RP_Admin with this ID; false when there is none.
+        /// </summary>
+        public override bool GetObjectByKey() => Load("RP_Admin", "ID");
+        /// <summary>
+        /// Writes the row of RP_Admin with this ID, inserting it when missing.
+        /// </summary>
+        public override bool UpdateObject() => Save("RP_Admin", "ID");
     }
 }
