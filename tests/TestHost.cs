@@ -144,9 +144,11 @@ namespace NORVAVAN.WLIR_IR.Tests
         {
             var texts = new System.Collections.Generic.List<string>();
             bool done = false;
+            Exception error = null;
             Invoker.BeginInvoke(new Action(() =>
             {
                 try { action(); }
+                catch (Exception e) { error = e; }
                 finally { done = true; }
             }));
             DateTime end = DateTime.Now.AddSeconds(60);
@@ -162,6 +164,10 @@ namespace NORVAVAN.WLIR_IR.Tests
                     }
                 });
                 Thread.Sleep(100);
+            }
+            if (error != null)
+            {
+                throw new TargetInvocationException(error);
             }
             return texts.ToArray();
         }
