@@ -116,6 +116,33 @@ namespace NORVAVAN.WLIR_IR.Tests
         }
 
         [Fact]
+        public void VoiceAlarmSpeaksTheVoiceTextThroughEspeak()
+        {
+            // An espeak-ng of the test's own, first on the path, keeps what it is asked to say.
+            string bin = Directory.CreateDirectory(Path.Combine(Root, "bin")).FullName;
+            string spoken = Path.Combine(Root, "spoken.txt");
+            File.WriteAllText(Path.Combine(bin, "espeak-ng"), "#!/bin/sh\n[ \"$1\" = --voices ] && exit 0\ncat >> " + spoken + "\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(bin, "espeak-ng")).WaitForExit();
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+            NORVAVANGlobal.Admin.VoiceAlarmEnabled = true;
+            NORVAVANGlobal.Admin.VoiceText = "fever at the door";
+            try
+            {
+                Scene("voice", 311.42f);
+                var form = OpenAt(37.5m);
+                Connect(form);
+                WaitFor(() => File.Exists(spoken) && File.ReadAllText(spoken).Contains("fever at the door"));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+                NORVAVANGlobal.Admin.VoiceAlarmEnabled = false;
+                NORVAVANGlobal.Admin.VoiceText = string.Empty;
+            }
+        }
+
+        [Fact]
         public void EachNewFaceIsPreviewedAndCountedUntilReset()
         {
             string folder = Scene("preview", 309.72f);

@@ -26,6 +26,8 @@ namespace NORVAVAN.WLIR_IR.Tests
                 Assert.True(Get<Panel>(form, "pRight").Left >= view.Right);
                 Assert.False(Get<Panel>(form, "pSampleComplete").Visible);
                 Assert.Equal("Connect IR", Get<ToolStripButton>(form, "tsbIRCamera").Text);
+                // A press on the title panel starts a drag on Windows; here it must not throw.
+                Call(form, "pTop_MouseDown", null, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
             });
             Close(form);
         }
