@@ -56,8 +56,8 @@ namespace NORVAVAN.WLIR_IR
         {
             if (nudHigh != null && nudLow != null && nudHigh.Value > nudLow.Value)
             {
-                Camera.ScaleMax = NORVAVANParamForm.ToKelvin((float)nudHigh.Value);
-                Camera.ScaleMin = NORVAVANParamForm.ToKelvin((float)nudLow.Value);
+                Camera.ScaleMax = NORVAVANDialogStyle.ToKelvin((float)nudHigh.Value);
+                Camera.ScaleMin = NORVAVANDialogStyle.ToKelvin((float)nudLow.Value);
             }
         }
 
@@ -65,7 +65,7 @@ namespace NORVAVAN.WLIR_IR
 
         private void InitializeComponent()
         {
-            NORVAVANMessageBox.InitDialog(this, "固定温宽", 440, 152, 18F);
+            NORVAVANDialogStyle.Frame(this, "固定温宽", 440, 152);
             this.SuspendLayout();
             this.nudHigh = NORVAVANParamForm.AddTemperatureRow(this, 0, "nudHigh", "最高温度", Camera.ScaleMax, HighLow_Changed);
             this.nudLow = NORVAVANParamForm.AddTemperatureRow(this, 1, "nudLow", "最低温度", Camera.ScaleMin, HighLow_Changed);

@@ -169,7 +169,7 @@ namespace NORVAVAN.WLIR_IR
         /// </summary>
         private void InitializeComponent()
         {
-            NORVAVANDialogStyle.Frame(this, "画面匹配", 1020, 520);
+            NORVAVANDialogStyle.Frame(this, "画面匹配", 1020, 520, framed: true);
             pbIR = Picture("pbIR", "红外画面", 20);
             pbDC = Picture("pbDC", "可见光画面", 350);
             pbDC.Paint += new PaintEventHandler(pbDC_Paint);

@@ -73,41 +73,18 @@ namespace NORVAVAN.WLIR_IR
         }
 
         /// <summary>
-        /// 当前单位的温度。
-        /// </summary>
-        internal static float ToCurrent(float kelvin)
-        {
-            return new NORVAVANTemperature(kelvin, TemperatureUnit.K).CurTemperature;
-        }
-
-        /// <summary>
-        /// 当前单位的温度转换为开尔文。
-        /// </summary>
-        internal static float ToKelvin(float value)
-        {
-            return new NORVAVANTemperature(value, NORVAVANTemperature.Unit).Kelvin;
-        }
-
-        /// <summary>
         /// 一行：名称标签、数值框(name)和单位标签；数值改变时调用apply。
         /// </summary>
         internal static NumericUpDown AddRow(Form form, int row, string name, string text, string unit, float min, float max, int decimals, float value, Action<float> apply)
         {
             int y = 62 + row * 40;
-            NumericUpDown nud = new NumericUpDown();
-            nud.DecimalPlaces = decimals;
+            NORVAVANDialogStyle.Label(form, text, 10, y, 265, name: "lbl" + name.Substring(3));
+            NumericUpDown nud = NORVAVANDialogStyle.Add(form, NORVAVANDialogStyle.Number((decimal)min, (decimal)max, decimals), name, 280, y, 110);
             nud.Increment = (decimal)Math.Pow(10, -decimals);
-            nud.Location = new Point(280, y);
-            nud.Maximum = (decimal)max;
-            nud.Minimum = (decimal)min;
-            nud.Name = name;
-            nud.Size = new Size(110, 30);
             // Rounded to what the box shows, so re-reading its text changes nothing.
-            nud.Value = Math.Max(nud.Minimum, Math.Min(nud.Maximum, Math.Round((decimal)value, decimals)));
+            nud.Value = NORVAVANDialogStyle.Clamp(nud, Math.Round((decimal)value, decimals));
             nud.ValueChanged += (s, e) => apply((float)nud.Value);
-            form.Controls.Add(NORVAVANMessageBox.CreateLabel("lbl" + name.Substring(3), text, 10, y, 265, 30));
-            form.Controls.Add(nud);
-            form.Controls.Add(NORVAVANMessageBox.CreateLabel("lbl" + name.Substring(3) + "Unit", unit, 395, y, 40, 30));
+            NORVAVANDialogStyle.Label(form, unit, 395, y, 40, name: "lbl" + name.Substring(3) + "Unit");
             return nud;
         }
 
@@ -116,8 +93,8 @@ namespace NORVAVAN.WLIR_IR
         /// </summary>
         internal static NumericUpDown AddTemperatureRow(Form form, int row, string name, string text, float kelvin, Action<float> apply)
         {
-            return AddRow(form, row, name, text, NORVAVANTemperature.ToString(NORVAVANTemperature.Unit), ToCurrent(173.15f), ToCurrent(2273.15f),
-                NORVAVANTemperature.Decimal, ToCurrent(kelvin), v => apply(ToKelvin(v)));
+            return AddRow(form, row, name, text, NORVAVANTemperature.ToString(NORVAVANTemperature.Unit), NORVAVANDialogStyle.ToCurrent(173.15f),
+                NORVAVANDialogStyle.ToCurrent(2273.15f), NORVAVANTemperature.Decimal, NORVAVANDialogStyle.ToCurrent(kelvin), v => apply(NORVAVANDialogStyle.ToKelvin(v)));
         }
 
         #endregion
@@ -126,7 +103,7 @@ namespace NORVAVAN.WLIR_IR
 
         private void InitializeComponent()
         {
-            NORVAVANMessageBox.InitDialog(this, "测温参数", 440, 392, 18F);
+            NORVAVANDialogStyle.Frame(this, "测温参数", 440, 392);
             this.SuspendLayout();
             // The offset is a difference: 1 K is 1.8 ℉.
             float offsetFactor = NORVAVANTemperature.Unit == TemperatureUnit.F ? 1.8f : 1f;

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -6,12 +7,12 @@ namespace NORVAVAN.WLIR_IR
 {
     /// <summary>
     /// 预览列表中的一项：人脸缩略图和温度；点击打开保存的快照。
-    /// A preview thumbnail: face and temperature; a click opens the saved snapshot.
+    /// A preview thumbnail: face and temperature; a click opens the saved snapshot. NORVAVANReminderItem builds on it.
     /// </summary>
     public class NORVAVANPreviewItem : UserControl
     {
-        private PictureBox pbFace;
-        private Label lblTitle;
+        private protected PictureBox pbFace;
+        private protected Label lblTitle;
         private string _RawFilePath;
 
         /// <summary>
@@ -37,9 +38,22 @@ namespace NORVAVAN.WLIR_IR
             set { _RawFilePath = value; }
         }
 
-        private void Item_Click(object sender, EventArgs e)
+        /// <summary>
+        /// Opens the snapshot the way the folder menus open folders.
+        /// </summary>
+        private protected void Item_Click(object sender, EventArgs e)
         {
-            NORVAVANReminderItem.OpenFile(RawFilePath);
+            if (string.IsNullOrEmpty(RawFilePath))
+            {
+                return;
+            }
+            try
+            {
+                Process.Start("explorer.exe", RawFilePath);
+            }
+            catch
+            {
+            }
         }
 
         #region Windows 窗体设计器生成的代码

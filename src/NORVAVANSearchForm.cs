@@ -83,7 +83,7 @@ namespace NORVAVAN.WLIR_IR
         /// </summary>
         private static string ToText(object kelvin)
         {
-            return new NORVAVANTemperature(Convert.ToSingle(kelvin), TemperatureUnit.K).CurTemperature.ToString(NORVAVANTemperature.DecimalFormat);
+            return NORVAVANDialogStyle.ToCurrent(Convert.ToSingle(kelvin)).ToString(NORVAVANTemperature.DecimalFormat);
         }
 
         #region Windows 窗体设计器生成的代码
@@ -104,7 +104,7 @@ namespace NORVAVAN.WLIR_IR
         /// </summary>
         private void InitializeComponent()
         {
-            NORVAVANDialogStyle.Frame(this, "记录查询", 1100, 700);
+            NORVAVANDialogStyle.Frame(this, "记录查询", 1100, 700, framed: true);
             dtpFrom = Picker("dtpFrom", "开始时间", 20);
             dtpTo = Picker("dtpTo", "结束时间", 400);
             chkAlarmOnly = NORVAVANDialogStyle.Check(this, "chkAlarmOnly", "仅报警", 780, 70);

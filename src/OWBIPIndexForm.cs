@@ -39,28 +39,18 @@ namespace NORVAVAN.WLIR_IR
 
         private void InitializeComponent()
         {
-            NORVAVANMessageBox.InitDialog(this, "USB摄像头", 500, 260, 26F);
+            NORVAVANDialogStyle.Frame(this, "USB摄像头", 500, 260, 26F);
             this.SuspendLayout();
-            this.lblAddress = NORVAVANMessageBox.CreateLabel("lblAddress", "摄像头地址:", 25, 75, 450, 36);
-            // 
-            // tbAddress
-            // 
-            this.tbAddress = new TextBox();
-            this.tbAddress.Location = new System.Drawing.Point(25, 115);
-            this.tbAddress.Name = "tbAddress";
-            this.tbAddress.Size = new System.Drawing.Size(450, 37);
-            this.btnOK = NORVAVANMessageBox.CreateButton("btnOK", "确定", DialogResult.OK, 180, 185, 140, 50);
+            this.lblAddress = NORVAVANDialogStyle.Label(this, "摄像头地址:", 25, 75, 450, 36, "lblAddress");
+            this.tbAddress = NORVAVANDialogStyle.Add(this, new TextBox(), "tbAddress", 25, 115, 450);
+            this.btnOK = NORVAVANDialogStyle.Button(this, "btnOK", "确定", 180, 185, 140, DialogResult.OK, 50);
             this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
-            this.btnCancel = NORVAVANMessageBox.CreateButton("btnCancel", "取消", DialogResult.Cancel, 335, 185, 140, 50);
+            this.btnCancel = NORVAVANDialogStyle.Button(this, "btnCancel", "取消", 335, 185, 140, DialogResult.Cancel, 50);
             // 
             // OWBIPIndexForm
             // 
             this.AcceptButton = this.btnOK;
             this.CancelButton = this.btnCancel;
-            this.Controls.Add(this.lblAddress);
-            this.Controls.Add(this.tbAddress);
-            this.Controls.Add(this.btnOK);
-            this.Controls.Add(this.btnCancel);
             this.Name = "OWBIPIndexForm";
             this.StartPosition = FormStartPosition.CenterScreen;
             this.Load += new System.EventHandler(this.OWBIPIndexForm_Load);
