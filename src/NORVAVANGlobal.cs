@@ -6,7 +6,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Mime;
-using System.Runtime.Serialization.Json;
 using Mono.Data.Sqlite;
 using NORVAVAN.Utility;
 using NORVAVAN.WLIR_IR.Database;
@@ -115,21 +114,7 @@ namespace NORVAVAN.WLIR_IR
             message = null;
             try
             {
-                WebResponse response;
-                try
-                {
-                    response = WebRequest.Create(ConfigurationManager.AppSettings["UpdateServerUrl"] + relativeUrl).GetResponse();
-                }
-                catch (WebException ex) when (ex.Response != null)
-                {
-                    // An error status may still carry the JSON answer.
-                    response = ex.Response;
-                }
-                using (response)
-                using (Stream stream = response.GetResponseStream())
-                {
-                    message = (NORVAVANStatusCode)new DataContractJsonSerializer(typeof(NORVAVANStatusCode)).ReadObject(stream);
-                }
+                message = HttpRequestClient.JsonGet<NORVAVANStatusCode>(ConfigurationManager.AppSettings["UpdateServerUrl"] + relativeUrl, null, null);
                 return message == null ? 1 : 0;
             }
             catch (Exception ex)

@@ -3490,6 +3490,7 @@ namespace NORVAVAN.WLIR_IR
                 {
                     NORVAVANMessageBox.ShowMessage(this, Resources.RestartAfterLanguageChanged, Resources.Information, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     this.Close();
+                    return;
                 }
 
                 if (systemConfigForm.IsViewDirectChanged)

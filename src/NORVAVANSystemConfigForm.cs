@@ -3,6 +3,7 @@ using System.Configuration;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Xml;
 using NORVAVAN.Utility;
 using NORVAVAN.WLIR_IR.Database;
 
@@ -192,10 +193,14 @@ namespace NORVAVAN.WLIR_IR
                 IsViewDirectChanged = cbViewDirect.SelectedIndex != _ViewDirectIndex;
                 if (IsLanguageParametersChanged || IsViewDirectChanged)
                 {
-                    Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
-                    SetAppSetting(config, "Language", LANGUAGES[cbLanguage.SelectedIndex]);
-                    SetAppSetting(config, "ViewDirect", ((ViewDirect)cbViewDirect.SelectedIndex).ToString());
-                    config.Save(ConfigurationSaveMode.Modified);
+                    // Only these values change in the program's config file: Configuration.Save under Mono would drop
+                    // its dllmap lines.
+                    string file = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
+                    XmlDocument document = new XmlDocument();
+                    document.Load(file);
+                    SetAppSetting(document, "Language", LANGUAGES[cbLanguage.SelectedIndex]);
+                    SetAppSetting(document, "ViewDirect", ((ViewDirect)cbViewDirect.SelectedIndex).ToString());
+                    document.Save(file);
                     ConfigurationManager.RefreshSection("appSettings");
                     // Mono's RefreshSection keeps the file it read first; dropping that cache lets
                     // the next read load the saved file (no such field on .NET: nothing happens).
@@ -234,16 +239,9 @@ namespace NORVAVAN.WLIR_IR
         /// <summary>
         /// 
         /// </summary>
-        private static void SetAppSetting(Configuration config, string key, string value)
+        private static void SetAppSetting(XmlDocument document, string key, string value)
         {
-            if (config.AppSettings.Settings[key] == null)
-            {
-                config.AppSettings.Settings.Add(key, value);
-            }
-            else
-            {
-                config.AppSettings.Settings[key].Value = value;
-            }
+            ((XmlElement)document.SelectSingleNode("/configuration/appSettings/add[@key='" + key + "']")).SetAttribute("value", value);
         }
 
         /// <summary>

@@ -126,6 +126,41 @@ namespace NORVAVAN.WLIR_IR.Tests
         }
 
         [Fact]
+        public void SettingsWriteTheViewDirectionAndTheLanguageToTheConfigAndAskForARestart()
+        {
+            var form = OpenMainForm();
+            Func<int, int, string[]> set = (language, viewDirect) => Answer(() => Call(form, "tsbSystemConfig_Click", null, EventArgs.Empty), dialog =>
+            {
+                if (dialog is NORVAVANSystemConfigForm)
+                {
+                    Find<ComboBox>(dialog, "cbLanguage").SelectedIndex = language;
+                    Find<ComboBox>(dialog, "cbViewDirect").SelectedIndex = viewDirect;
+                    Find<Button>(dialog, "btnOK").PerformClick();
+                }
+                else
+                {
+                    dialog.DialogResult = DialogResult.OK;
+                }
+            });
+            try
+            {
+                set(0, 1);
+                Assert.Equal(MainViewType.IR_DC_V, Ui(() => Get<MainViewType>(form, "ViewType")));
+                // Both change at once: the window closes for the restart and lays nothing out any more.
+                string[] texts = set(1, 0);
+                Assert.Contains(texts, t => t.Contains(Properties.Resources.RestartAfterLanguageChanged));
+                Assert.True(Ui(() => form.IsDisposed));
+                Assert.Equal("zh-CN", System.Configuration.ConfigurationManager.AppSettings["Language"]);
+                Assert.Contains("<dllmap dll=\"user32.dll\"", System.IO.File.ReadAllText(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile));
+            }
+            finally
+            {
+                SetAppSetting("Language", "en-US");
+                SetAppSetting("ViewDirect", "Horizontal");
+            }
+        }
+
+        [Fact]
         public void MatchDialogSavesANewMatchAndSelectsIt()
         {
             var form = OpenMainForm();

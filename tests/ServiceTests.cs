@@ -158,17 +158,5 @@ namespace NORVAVAN.WLIR_IR.Tests
                 SetAppSetting("EnableQRCode", "0");
             }
         }
-
-        /// <summary>Changes a setting in the config file and lets the next read see it (Mono keeps what it read first).</summary>
-        private static void SetAppSetting(string key, string value)
-        {
-            string file = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
-            var document = System.Xml.Linq.XDocument.Load(file);
-            document.Descendants("add").Single(e => (string)e.Attribute("key") == key).SetAttributeValue("value", value);
-            document.Save(file);
-            object system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static)?.GetValue(null);
-            system?.GetType().GetField("cfg", BindingFlags.NonPublic | BindingFlags.Instance)?.SetValue(system, null);
-            Assert.Equal(value, ConfigurationManager.AppSettings[key]);
-        }
     }
 }

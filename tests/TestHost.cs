@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Configuration;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -113,6 +114,18 @@ namespace NORVAVAN.WLIR_IR.Tests
                 }
                 return Enumerable.Range(0, count).Select(i => (ushort)(response[9 + i * 2] << 8 | response[10 + i * 2])).ToArray();
             }
+        }
+
+        /// <summary>Changes a setting in the config file and lets the next read see it (Mono keeps what it read first).</summary>
+        public static void SetAppSetting(string key, string value)
+        {
+            string file = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
+            var document = System.Xml.Linq.XDocument.Load(file);
+            document.Descendants("add").Single(e => (string)e.Attribute("key") == key).SetAttributeValue("value", value);
+            document.Save(file);
+            object system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static)?.GetValue(null);
+            system?.GetType().GetField("cfg", BindingFlags.NonPublic | BindingFlags.Instance)?.SetValue(system, null);
+            Assert.Equal(value, ConfigurationManager.AppSettings[key]);
         }
 
         public static T Ui<T>(Func<T> func)
