@@ -30,7 +30,7 @@ namespace NORVAVAN.WLIR_IR
         /// <summary>
         /// 热像仪。
         /// </summary>
-        public OWBIRCameraAdapter Camera
+        private OWBIRCameraAdapter Camera
         {
             get { return _Camera; }
             set { _Camera = value; }

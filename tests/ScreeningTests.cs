@@ -197,6 +197,28 @@ namespace NORVAVAN.WLIR_IR.Tests
         }
 
         [Fact]
+        public void AiModeWithoutSamplesReportsTheRawReading()
+        {
+            Scene("ai-raw", 306.92f);
+            NORVAVANGlobal.Admin.AlarmMode = AlarmMode.AI;
+            try
+            {
+                var form = OpenAt(37.5m);
+                Answer(() => Call(form, "tsbIRCamera_Click", null, EventArgs.Empty));
+                // Cancel keeps the calibration, which is none yet: no measured range to map from.
+                Answer(() => Call(form, "tsbIPCamera_Click", null, EventArgs.Empty),
+                    dialog => dialog.DialogResult = dialog is NORVAVANReSampleForm ? DialogResult.Cancel : DialogResult.OK);
+                Assert.False(Ui(() => form.IsSample));
+                WaitFor(() => Faces(form).Any(f => Math.Abs(f.Temperature - 306.9f) < 0.01f));
+                Assert.All(Ui(() => Faces(form)), f => Assert.Equal(f.Temperature, f.CorrectedTemperature));
+            }
+            finally
+            {
+                NORVAVANGlobal.Admin.AlarmMode = AlarmMode.Threshold;
+            }
+        }
+
+        [Fact]
         public void AiMappingRangesFollowTheSamples()
         {
             var form = OpenAt(37.5m);
