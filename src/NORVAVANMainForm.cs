@@ -1387,6 +1387,8 @@ namespace NORVAVAN.WLIR_IR
                 }
                 else
                 {
+                    // A pass that was under way at a disconnect may have put its list back.
+                    FaceDrawInfoList = new List<NORVAVANFaceDrawInfo>();
                     Thread.Sleep(1000);
                 }
             }
@@ -2464,6 +2466,8 @@ namespace NORVAVAN.WLIR_IR
 
                 IRCamera.LogoutCamera();
 
+                // Clears the overlays now instead of waiting for the next detection pass.
+                FaceDrawInfoList.Clear();
                 IRFrame = null;
                 IRImage = null;
 

@@ -53,6 +53,18 @@ namespace NORVAVAN.WLIR_IR.Tests
             Assert.False(face.IsReminder);
             Assert.True(face.IsInIRRect);
             Assert.EndsWith("℃", Ui(() => face.ToString()));
+
+            // Either camera disconnected from the toolbar leaves no face box or temperature on
+            // the other view, also after a detection pass that was under way; reconnected, the
+            // face is screened again.
+            foreach (string button in new[] { "tsbIRCamera_Click", "tsbIPCamera_Click" })
+            {
+                Answer(() => Call(form, button, null, EventArgs.Empty));
+                System.Threading.Thread.Sleep(1500);
+                Assert.Empty(Ui(() => Faces(form).ToList()));
+                Answer(() => Call(form, button, null, EventArgs.Empty));
+                WaitFor(() => Faces(form).Any(f => f.Temperature > 0));
+            }
             Close(form);
         }
 
