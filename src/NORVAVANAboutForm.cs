@@ -110,7 +110,7 @@ namespace NORVAVAN.WLIR_IR
                         if (NORVAVANMessageBox.ShowMessage(this, string.Format(NORVAVAN.WLIR_IR.Properties.Resources.CheckUpdateText, message.Data.Version),
                 NORVAVAN.WLIR_IR.Properties.Resources.Information, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
                         {
-                            FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
+                            using FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
                             if (folderBrowserDialog.ShowDialog(this) == DialogResult.OK)
                             {
                                 Cursor = Cursors.WaitCursor;

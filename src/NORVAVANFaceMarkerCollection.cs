@@ -318,10 +318,12 @@ namespace NORVAVAN.WLIR_IR
         /// </summary>
         public void Clear()
         {
-            // Resets the totals and forgets reported IDs and markers, so faces still in view are
-            // counted as new on the next frame.
+            // Resets the totals and the new counts, and forgets reported IDs and markers, so faces
+            // still in view are counted as new on the next frame.
             AccCount = 0;
             ReminderCount = 0;
+            NewAccCount = 0;
+            NewReminderCount = 0;
             Map.Clear();
             _ReminderFaceIDList.Clear();
             if (StaticsTrigger != null)

@@ -31,7 +31,8 @@ namespace NORVAVAN.WLIR_IR
                 if (button != null && button.Selected == true)
                 {
                     Rectangle re = new Rectangle(Point.Empty, e.Item.Size);
-                    e.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(100, 100, 100)), re);
+                    using SolidBrush brush = new SolidBrush(Color.FromArgb(100, 100, 100));
+                    e.Graphics.FillRectangle(brush, re);
                 }
                 else
                     base.OnRenderButtonBackground(e);
@@ -43,7 +44,8 @@ namespace NORVAVAN.WLIR_IR
                 if (button != null && button.Selected == true)
                 {
                     Rectangle re = new Rectangle(Point.Empty, e.Item.Size);
-                    e.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(100, 100, 100)), re);
+                    using SolidBrush brush = new SolidBrush(Color.FromArgb(100, 100, 100));
+                    e.Graphics.FillRectangle(brush, re);
                 }
                 else
                     base.OnRenderDropDownButtonBackground(e);
@@ -55,7 +57,8 @@ namespace NORVAVAN.WLIR_IR
                 if (button != null && button.Selected == true)
                 {
                     Rectangle re = new Rectangle(Point.Empty, e.Item.Size);
-                    e.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(100, 100, 100)), re);
+                    using SolidBrush brush = new SolidBrush(Color.FromArgb(100, 100, 100));
+                    e.Graphics.FillRectangle(brush, re);
                 }
                 else
                     base.OnRenderSplitButtonBackground(e);
@@ -69,12 +72,16 @@ namespace NORVAVAN.WLIR_IR
                 ToolStripSeparator button = e.Item as ToolStripSeparator;
                 Rectangle re = new Rectangle(Point.Empty, e.Item.Size);
 
-                e.Graphics.DrawLine(new Pen(new SolidBrush(Color.FromArgb(102, 102, 102)), 2), new Point(e.Item.ContentRectangle.X, e.Item.ContentRectangle.Y), new Point(e.Item.ContentRectangle.X, e.Item.ContentRectangle.Bottom));
+                using SolidBrush brush = new SolidBrush(Color.FromArgb(102, 102, 102));
+                using Pen pen = new Pen(brush, 2);
+                e.Graphics.DrawLine(pen, new Point(e.Item.ContentRectangle.X, e.Item.ContentRectangle.Y), new Point(e.Item.ContentRectangle.X, e.Item.ContentRectangle.Bottom));
             }
 
             protected override void OnRenderToolStripBorder(ToolStripRenderEventArgs e)
             {
-                e.Graphics.DrawRectangle(new Pen(new SolidBrush(Color.FromArgb(102, 102, 102)), 2), e.AffectedBounds);
+                using SolidBrush brush = new SolidBrush(Color.FromArgb(102, 102, 102));
+                using Pen pen = new Pen(brush, 2);
+                e.Graphics.DrawRectangle(pen, e.AffectedBounds);
             }
         }
         #endregion

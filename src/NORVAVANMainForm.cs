@@ -1378,11 +1378,21 @@ namespace NORVAVAN.WLIR_IR
 
                     // The marker collection and the data task are fed only while the IR camera
                     // reports stable and both images are valid. The collection receives its own
-                    // copy of the sample histogram.
+                    // copy of the sample histogram, taken under LockSampleMap.
                     if (IsStable  && ifm.IsValid() && dcImage != null)
                     {
-                        FaceMarkerCollection.AddFaceMarker(allFaceDrawInfoList, dcImage, ifm, new Dictionary<int, int>(CurrentSampleMap));
+                        Dictionary<int, int> sampleMap;
+                        lock (LockSampleMap)
+                        {
+                            sampleMap = new Dictionary<int, int>(CurrentSampleMap);
+                        }
+                        FaceMarkerCollection.AddFaceMarker(allFaceDrawInfoList, dcImage, ifm, sampleMap);
                         DataTask.RefreshFaceDetectData(allFaceDrawInfoList);
+                    }
+                    else
+                    {
+                        // Not handed on, so this pass's copy is released here.
+                        dcImage?.Dispose();
                     }
                 }
                 else
@@ -1437,7 +1447,7 @@ namespace NORVAVAN.WLIR_IR
                    string temperatureStr = string.Empty;
                    for (int index = 0; index < e.FaceDrawInfoList.Count; index++)
                    {
-                       temperatureStr = "_" + e.FaceDrawInfoList[index].GetTemperature();
+                       temperatureStr += "_" + e.FaceDrawInfoList[index].GetTemperature();
                    }
                    string alarmRawFilePath = Path.Combine(ymdPath, ALARM_IR_PREFIX + nowDateTime.ToString("yyyy-MM-dd_HHmmss", System.Globalization.CultureInfo.CurrentCulture) + temperatureStr + JPG_EXTENSION);
                    string alarmDcFilePath = Path.Combine(ymdPath, ALARM_DC_PREFIX + nowDateTime.ToString("yyyy-MM-dd_HHmmss", System.Globalization.CultureInfo.CurrentCulture) + temperatureStr + JPG_EXTENSION);
@@ -1644,25 +1654,32 @@ namespace NORVAVAN.WLIR_IR
                 // A new synthesizer for each alarm, with the same voice choice as at Load: the
                 // first installed voice matching the current culture or its parent.
                 speechSyn = new SpeechSynthesizer();
-                string voiceName = string.Empty;
-                foreach (var voice in speechSyn.GetInstalledVoices())
+                try
                 {
-                    if (voice.VoiceInfo.Culture.Name == System.Globalization.CultureInfo.CurrentCulture.Name ||
-                         voice.VoiceInfo.Culture.Parent.Name == System.Globalization.CultureInfo.CurrentCulture.Name)
+                    string voiceName = string.Empty;
+                    foreach (var voice in speechSyn.GetInstalledVoices())
                     {
-                        voiceName = voice.VoiceInfo.Name;
-                        break;
+                        if (voice.VoiceInfo.Culture.Name == System.Globalization.CultureInfo.CurrentCulture.Name ||
+                             voice.VoiceInfo.Culture.Parent.Name == System.Globalization.CultureInfo.CurrentCulture.Name)
+                        {
+                            voiceName = voice.VoiceInfo.Name;
+                            break;
+                        }
                     }
+                    speechSyn.Volume = 100;  // 设置音量（0~100）
+                    speechSyn.Rate = 0;     // 设置说话速度（-10~10）
+                    if (!string.IsNullOrEmpty(voiceName))
+                    {
+                        speechSyn.SelectVoice(voiceName);
+                    }
+                    speechSyn.Speak(string.IsNullOrEmpty(NORVAVANGlobal.Admin.VoiceText) ? ALARM_SPEECH_TEXT : NORVAVANGlobal.Admin.VoiceText);
                 }
-                speechSyn.Volume = 100;  // 设置音量（0~100）
-                speechSyn.Rate = 0;     // 设置说话速度（-10~10）
-                if (!string.IsNullOrEmpty(voiceName))
+                finally
                 {
-                    speechSyn.SelectVoice(voiceName);
+                    // Clearing the field ends the busy state, also when speaking fails.
+                    speechSyn.Dispose();
+                    speechSyn = null;
                 }
-                speechSyn.Speak(string.IsNullOrEmpty(NORVAVANGlobal.Admin.VoiceText) ? ALARM_SPEECH_TEXT : NORVAVANGlobal.Admin.VoiceText);
-                // Clearing the field ends the busy state.
-                speechSyn = null;
             }          
         }
        
@@ -1692,8 +1709,8 @@ namespace NORVAVAN.WLIR_IR
             // frame is drawn onto a new bitmap, so the source image is left untouched.
             try
             {
-                Bitmap srcGraphImage = new Bitmap(image.Width, image.Height);
-                Graphics g = Graphics.FromImage(srcGraphImage);
+                using Bitmap srcGraphImage = new Bitmap(image.Width, image.Height);
+                using Graphics g = Graphics.FromImage(srcGraphImage);
                 g.InterpolationMode = InterpolationMode.HighQualityBilinear;
                 g.DrawImage(image, 0, 0, image.Width, image.Height);
 
@@ -1967,7 +1984,10 @@ namespace NORVAVAN.WLIR_IR
 
             //把采集到的数据，根据采样次数从大到小排序。
 
-            tmpMap = CurrentSampleMap.OrderByDescending(p => p.Value).ToDictionary(p => p.Key, o => o.Value);
+            lock (LockSampleMap)
+            {
+                tmpMap = CurrentSampleMap.OrderByDescending(p => p.Value).ToDictionary(p => p.Key, o => o.Value);
+            }
 
             //计算总采样个数。
             int totalSmpCount = 0;
@@ -2227,8 +2247,9 @@ namespace NORVAVAN.WLIR_IR
                         int count = 5;
                         bool flag = false;
                         double matchingTotalTemperature = 0;
-                        // Up to 5 passes, with a 1 s pause after each pass that finds nothing.
-                        for (; count > 0; count--, Thread.Sleep(1000))
+                        // Up to 5 passes, with a 1 s pause after each pass that finds nothing; each
+                        // later pass scans the latest frame (the last one read, once disconnected).
+                        for (; count > 0; count--, Thread.Sleep(1000), srcTValues = IRFrame?.GetSrcTValues(IRCamera) ?? srcTValues)
                         {
                             // Scans every column and every second row; the −10 bounds keep the 6×6
                             // window inside the array. The first matching window, scanning from
@@ -2834,7 +2855,7 @@ namespace NORVAVAN.WLIR_IR
                 lock (LockDCImage)
                 {
 
-                    Bitmap img = new Bitmap(e.Image);
+                    using Bitmap img = new Bitmap(e.Image);
                     var content = NORVAVAN.Utility.BarcodeHelper.GetTextByQRCode(img);
                     // A code is announced only when it differs from the previous one. lastQRCode
                     // is never cleared, so showing the same code again later stays silent.
@@ -3356,6 +3377,7 @@ namespace NORVAVAN.WLIR_IR
 
                 g.DrawRectangle(blackPen, rectangle);
                 g.DrawRectangle(tmpPen, rectangle);
+                tmpPen.Dispose();
             }
         }
 
@@ -3398,6 +3420,7 @@ namespace NORVAVAN.WLIR_IR
                     g.FillPath(brush, gp);
                     g.Restore(gs);
                 }
+                brush.Dispose();
             }
         }
 
@@ -3625,7 +3648,7 @@ namespace NORVAVAN.WLIR_IR
             {
                 if (flpReminder.Controls.Count >= _ReminderItemMaxCount)
                 {
-                    flpReminder.Controls.RemoveAt(flpReminder.Controls.Count - 1);
+                    flpReminder.Controls[flpReminder.Controls.Count - 1].Dispose();
                 }
 
                 if (!NORVAVANGlobal.Admin.IsPrivacy)
@@ -3650,7 +3673,7 @@ namespace NORVAVAN.WLIR_IR
             {
                 if (flpPreview.Controls.Count >= _PreviewItemMaxCount)
                 {
-                    flpPreview.Controls.RemoveAt(flpPreview.Controls.Count - 1);
+                    flpPreview.Controls[flpPreview.Controls.Count - 1].Dispose();
                 }
 
                 if (!NORVAVANGlobal.Admin.IsPrivacy)

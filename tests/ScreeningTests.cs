@@ -267,10 +267,14 @@ namespace NORVAVAN.WLIR_IR.Tests
             NORVAVANGlobal.Admin.BlackTemperature = 35f;
             try
             {
+                // The patch shows up only after the first pass has read a frame without it.
                 string folder = UseFrames("blackbody");
-                WriteIr(folder, "1", new Rectangle(20, 20, 20, 20), 308.65f);
+                WriteIr(folder, "1", Rectangle.Empty, 308.65f);
                 var form = OpenMainForm();
                 Answer(() => Call(form, "tsbIRCamera_Click", null, EventArgs.Empty));
+                System.Threading.Thread.Sleep(2000);
+                WriteIr(folder, "2", new Rectangle(20, 20, 20, 20), 308.65f);
+                File.Delete(Path.Combine(folder, "ir", "1.raw"));
                 var camera = Ui(() => Get<OWBIRCameraAdapter>(form, "IRCamera"));
                 WaitFor(() => camera.OffsetADValue == -50);
                 Assert.Equal(308.15f, camera.ADToTemperature(30865), 2);
