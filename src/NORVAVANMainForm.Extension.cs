@@ -72,15 +72,13 @@ namespace NORVAVAN.WLIR_IR
                 ToolStripSeparator button = e.Item as ToolStripSeparator;
                 Rectangle re = new Rectangle(Point.Empty, e.Item.Size);
 
-                using SolidBrush brush = new SolidBrush(Color.FromArgb(102, 102, 102));
-                using Pen pen = new Pen(brush, 2);
+                using Pen pen = new Pen(Color.FromArgb(102, 102, 102), 2);
                 e.Graphics.DrawLine(pen, new Point(e.Item.ContentRectangle.X, e.Item.ContentRectangle.Y), new Point(e.Item.ContentRectangle.X, e.Item.ContentRectangle.Bottom));
             }
 
             protected override void OnRenderToolStripBorder(ToolStripRenderEventArgs e)
             {
-                using SolidBrush brush = new SolidBrush(Color.FromArgb(102, 102, 102));
-                using Pen pen = new Pen(brush, 2);
+                using Pen pen = new Pen(Color.FromArgb(102, 102, 102), 2);
                 e.Graphics.DrawRectangle(pen, e.AffectedBounds);
             }
         }
