@@ -332,7 +332,7 @@ namespace NORVAVAN.WLIR_IR
         /// <summary>
         /// 报警的声音。
         /// </summary>
-        private SoundPlayer reminderSoundPlayer = new SoundPlayer(Resources.SoundAlarm);
+        private SoundPlayer alarmSoundPlayer = new SoundPlayer(Resources.SoundAlarm);
 
         /// <summary>
         /// Created once at Load and spoken with SpeakAsync. The alarm voice uses speechSyn instead.
@@ -354,7 +354,7 @@ namespace NORVAVAN.WLIR_IR
         /// True after a QR popup is shown, until its delayed close is queued, so exactly one close
         /// is queued per popup.
         /// </summary>
-        bool changeCodeText = false;
+        bool isQRCodePopupShown = false;
         NORVAVANMessageBox messageBox = null;
         #endregion
 
@@ -362,7 +362,7 @@ namespace NORVAVAN.WLIR_IR
         #region 构造函数
 
         /// <summary>
-        /// 实例化一个OWBMainForm对象。
+        /// 实例化一个NORVAVANMainForm对象。
         /// </summary>
         public NORVAVANMainForm()
         {
@@ -440,7 +440,7 @@ namespace NORVAVAN.WLIR_IR
 
             // SoundAlarm uses this Tag as an idle flag and casts it to bool, so it must be a bool
             // before the first alarm.
-            reminderSoundPlayer.Tag = true;
+            alarmSoundPlayer.Tag = true;
             FromIRCamera = false;
             HighLowForm = null;
             ParamForm = null;
@@ -900,9 +900,9 @@ namespace NORVAVAN.WLIR_IR
         #endregion
 
 
-        public void SetAutoPowerOffMode(bool flag)
+        public void SetAutoPowerOffMode(bool enabled)
         {
-            IRCamera.SetAutoPowerOffMode(flag);
+            IRCamera.SetAutoPowerOffMode(enabled);
         }
 
         public bool GetAutoPowerOffMode()
@@ -1207,8 +1207,8 @@ namespace NORVAVAN.WLIR_IR
                             // A face that is out of scope, or whose IR region gives no reading,
                             // keeps a temperature of 0 K and never alarms.
                             float temperature = 0;
-                            float corectedTemperature = 0;
-                            bool isAll = true;
+                            float correctedTemperature = 0;
+                            bool isLive = true;
                             bool isReminder = false;
                             bool isRanged = false;
 
@@ -1249,11 +1249,11 @@ namespace NORVAVAN.WLIR_IR
                                         NORVAVANMarkerADPoint frameInfo = new NORVAVANMarkerADPoint();
                                         // The same relative box in IR pixels. This assumes the IR
                                         // view covers exactly the scope.
-                                        Rectangle newRect = new Rectangle((int)(rectF.X * IRCamera.Width), (int)(rectF.Y * IRCamera.Height), (int)(rectF.Width * IRCamera.Width), (int)(rectF.Height * IRCamera.Height));
+                                        Rectangle irFaceRect = new Rectangle((int)(rectF.X * IRCamera.Width), (int)(rectF.Y * IRCamera.Height), (int)(rectF.Width * IRCamera.Width), (int)(rectF.Height * IRCamera.Height));
                                         // The measuring region is the middle 40 % of the face
                                         // width and the upper half of its height. Example: face
                                         // (50, 40, 100×120) gives (80, 40, 40×60).
-                                        Rectangle noseRect = new Rectangle((int)(newRect.Width * 0.3 + newRect.X), newRect.Y, (int)(newRect.Width * 0.4), (int)(newRect.Height * 0.5));
+                                        Rectangle noseRect = new Rectangle((int)(irFaceRect.Width * 0.3 + irFaceRect.X), irFaceRect.Y, (int)(irFaceRect.Width * 0.4), (int)(irFaceRect.Height * 0.5));
                                         if (ifm.GetRectangleAD(noseRect, ref frameInfo))
                                         {
 
@@ -1281,7 +1281,7 @@ namespace NORVAVAN.WLIR_IR
                                         }
                                         // Threshold mode keeps this raw value as the corrected
                                         // one; AI mode may replace it below.
-                                        corectedTemperature = temperature;
+                                        correctedTemperature = temperature;
 
                                         switch (NORVAVANGlobal.Admin.AlarmMode)
                                         {
@@ -1315,7 +1315,7 @@ namespace NORVAVAN.WLIR_IR
                                                     // used.
                                                     if (NORVAVANMath.Equals(OffsetArray[3] - OffsetArray[2], 0))
                                                     {
-                                                        corectedTemperature = temperature;
+                                                        correctedTemperature = temperature;
                                                     }
                                                     else
                                                     {
@@ -1325,15 +1325,15 @@ namespace NORVAVAN.WLIR_IR
                                                         // [3] 308.0, a reading of 307.0 gives 1.3 · 1.0 /
                                                         // 2.0 + 309.15 = 309.80 K, before
                                                         // _AlarmTemperatureOffset is subtracted.
-                                                        corectedTemperature = (OffsetArray[1] - OffsetArray[0]) * (temperature - OffsetArray[2]) / (OffsetArray[3] - OffsetArray[2]) + OffsetArray[0];
-                                                        corectedTemperature -= _AlarmTemperatureOffset;
+                                                        correctedTemperature = (OffsetArray[1] - OffsetArray[0]) * (temperature - OffsetArray[2]) / (OffsetArray[3] - OffsetArray[2]) + OffsetArray[0];
+                                                        correctedTemperature -= _AlarmTemperatureOffset;
                                                     }
 
                                                     // The same 26..45 °C window is applied to the
                                                     // corrected value.
-                                                    if (corectedTemperature < VALID_KELVIN_MAX && corectedTemperature > VALID_KELVIN_MIN)//避免千度情况，但是不解决预警
+                                                    if (correctedTemperature < VALID_KELVIN_MAX && correctedTemperature > VALID_KELVIN_MIN)//避免千度情况，但是不解决预警
                                                     {
-                                                        if (corectedTemperature > new NORVAVANTemperature(AlarmTemperature, NORVAVANTemperature.Unit).Kelvin)
+                                                        if (correctedTemperature > new NORVAVANTemperature(AlarmTemperature, NORVAVANTemperature.Unit).Kelvin)
                                                         {
                                                             isReminder = true;
                                                         }
@@ -1358,12 +1358,12 @@ namespace NORVAVAN.WLIR_IR
 
                                 // Only in-scope faces are drawn. They carry the same faceID and
                                 // values as their entry in the full list.
-                                rangedFaceDrawInfoList.Add(new NORVAVANFaceDrawInfo(faceInfoList.faceID[index], rectF, drawRect, temperature, corectedTemperature, isAll, isReminder, isRanged));
+                                rangedFaceDrawInfoList.Add(new NORVAVANFaceDrawInfo(faceInfoList.faceID[index], rectF, drawRect, temperature, correctedTemperature, isLive, isReminder, isRanged));
                             }
 
                             // Every detected face, in scope or not, goes to the marker collection
                             // if IsValidRect accepts it.
-                            NORVAVANFaceDrawInfo info = new NORVAVANFaceDrawInfo(faceID, rectF, drawRect, temperature, corectedTemperature, isAll, isReminder, isRanged);
+                            NORVAVANFaceDrawInfo info = new NORVAVANFaceDrawInfo(faceID, rectF, drawRect, temperature, correctedTemperature, isLive, isReminder, isRanged);
                             if (info.IsValidRect())
                             {
                                 allFaceDrawInfoList.Add(info);
@@ -1436,12 +1436,12 @@ namespace NORVAVAN.WLIR_IR
                {
                    // Raw dump for DetectFolder, named to the second, so two reminders in the same
                    // second overwrite each other.
-                   string defaultFileName = Path.Combine(NORVAVANConfig.Config.DetectFolder, nowDateTime.ToString("yyyy-MM-dd_HHmmss", System.Globalization.CultureInfo.InvariantCulture)
+                   string detectFilePath = Path.Combine(NORVAVANConfig.Config.DetectFolder, nowDateTime.ToString("yyyy-MM-dd_HHmmss", System.Globalization.CultureInfo.InvariantCulture)
                        + JPG_EXTENSION);
 
                    if (!string.IsNullOrEmpty(NORVAVANConfig.Config.DetectFolder))
                    {
-                       ToDetectFile(e.DCImage, e.IRFrame, defaultFileName);
+                       ToDetectFile(e.DCImage, e.IRFrame, detectFilePath);
                    }
                    List<NORVAVANAlarmInfo> alarmList = new List<NORVAVANAlarmInfo>();
                    string temperatureStr = string.Empty;
@@ -1690,14 +1690,14 @@ namespace NORVAVAN.WLIR_IR
         /// </summary>
         private void SoundAlarm()
         {
-            if (!((bool)reminderSoundPlayer.Tag))
+            if (!((bool)alarmSoundPlayer.Tag))
             {
                 return;
             }
 
-            reminderSoundPlayer.Tag = false;
-            reminderSoundPlayer.PlaySync();
-            reminderSoundPlayer.Tag = true;
+            alarmSoundPlayer.Tag = false;
+            alarmSoundPlayer.PlaySync();
+            alarmSoundPlayer.Tag = true;
         }
 
         /// <summary>
@@ -1709,8 +1709,8 @@ namespace NORVAVAN.WLIR_IR
             // frame is drawn onto a new bitmap, so the source image is left untouched.
             try
             {
-                using Bitmap srcGraphImage = new Bitmap(image.Width, image.Height);
-                using Graphics g = Graphics.FromImage(srcGraphImage);
+                using Bitmap canvas = new Bitmap(image.Width, image.Height);
+                using Graphics g = Graphics.FromImage(canvas);
                 g.InterpolationMode = InterpolationMode.HighQualityBilinear;
                 g.DrawImage(image, 0, 0, image.Width, image.Height);
 
@@ -1750,7 +1750,7 @@ namespace NORVAVAN.WLIR_IR
                 }
 
                 g.Dispose();
-                srcGraphImage.Save(fileName);
+                canvas.Save(fileName);
             }
             catch
             {
@@ -1768,8 +1768,8 @@ namespace NORVAVAN.WLIR_IR
             {
                 DateTime nowDateTime = DateTime.Now;
 
-                string defaultClearPath = Path.Combine(NORVAVANGlobal.Admin.SavePath, "Preview");
-                String ymdPath = Path.Combine(defaultClearPath, nowDateTime.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture));
+                string previewPath = Path.Combine(NORVAVANGlobal.Admin.SavePath, "Preview");
+                String ymdPath = Path.Combine(previewPath, nowDateTime.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture));
 
                 if (!System.IO.Directory.Exists(ymdPath))
                 {
@@ -1782,11 +1782,11 @@ namespace NORVAVAN.WLIR_IR
                     }
                 }
 
-                string defaultFileName = Path.Combine(NORVAVANConfig.Config.DetectFolder, nowDateTime.ToString("yyyy-MM-dd_HHmmss", System.Globalization.CultureInfo.InvariantCulture)
+                string detectFilePath = Path.Combine(NORVAVANConfig.Config.DetectFolder, nowDateTime.ToString("yyyy-MM-dd_HHmmss", System.Globalization.CultureInfo.InvariantCulture)
                     + JPG_EXTENSION);
                 if (!string.IsNullOrEmpty(NORVAVANConfig.Config.DetectFolder))
                 {
-                    ToDetectFile(e.DCImage, e.IRFrame, defaultFileName);
+                    ToDetectFile(e.DCImage, e.IRFrame, detectFilePath);
                 }
 
                 string temperatureStr = string.Empty;
@@ -1797,19 +1797,19 @@ namespace NORVAVAN.WLIR_IR
 
                 string rawFilePath = Path.Combine(ymdPath, ALARM_IR_PREFIX + nowDateTime.ToString("yyyy-MM-dd_HHmmss", System.Globalization.CultureInfo.CurrentCulture) + temperatureStr + JPG_EXTENSION);
                 string dcFilePath = Path.Combine(ymdPath, ALARM_DC_PREFIX + nowDateTime.ToString("yyyy-MM-dd_HHmmss", System.Globalization.CultureInfo.CurrentCulture) + temperatureStr + JPG_EXTENSION);
-                string sendMailFilePath = string.Empty;
+                string snapshotFilePath = string.Empty;
 
                 if (NORVAVANGlobal.Admin.PreviewSnapshot)
                 {
                     if (!NORVAVANGlobal.Admin.IsPrivacy && e.DCImage != null)
                     {
                         SaveImageFile(false, e.DCImage, e.FaceDrawInfoList, NORVAVANGlobal.PreviewPictureLogo, dcFilePath);
-                        sendMailFilePath = dcFilePath;
+                        snapshotFilePath = dcFilePath;
                     }
                     else
                     {
                         SaveImageFile(true, OWBIRFrame.ToImage(IRCamera.Palette, IRCamera.TemperatureToMaxAD(IRCamera.ScaleMax), IRCamera.TemperatureToMinAD(IRCamera.ScaleMin), 0xFF, e.IRFrame.GetValues()), e.FaceDrawInfoList, NORVAVANGlobal.PreviewPictureLogo, rawFilePath);
-                        sendMailFilePath = rawFilePath;
+                        snapshotFilePath = rawFilePath;
                     }
                 }
 
@@ -1871,7 +1871,7 @@ namespace NORVAVAN.WLIR_IR
                         
                     }
 
-                    NORVAVANGlobal.FaceDetectToDB(faceDrawInfo.FaceID, faceDrawInfo.Temperature, faceDrawInfo.CorrectedTemperature, new NORVAVANTemperature(AlarmTemperature, NORVAVANTemperature.Unit).Kelvin, faceDrawInfo.IsReminder, nowDateTime, sendMailFilePath);
+                    NORVAVANGlobal.FaceDetectToDB(faceDrawInfo.FaceID, faceDrawInfo.Temperature, faceDrawInfo.CorrectedTemperature, new NORVAVANTemperature(AlarmTemperature, NORVAVANTemperature.Unit).Kelvin, faceDrawInfo.IsReminder, nowDateTime, snapshotFilePath);
                 }
             });
         }
@@ -1913,17 +1913,17 @@ namespace NORVAVAN.WLIR_IR
                     // inside the 26..45 °C window.
                     lock (LockSampleMap)
                     {
-                        float tmpTemperature = 273.15f;
+                        float maxTemperature = 273.15f;
 
                         for (int index = 0; index < e.FaceMarkerList.Count; index++)
                         {
                             NORVAVANFaceMarker faceMarker = e.FaceMarkerList[index];
 
-                            if (faceMarker.GetMaxTemperature(out tmpTemperature))
+                            if (faceMarker.GetMaxTemperature(out maxTemperature))
                             {
-                                if (tmpTemperature > VALID_KELVIN_MIN && tmpTemperature < VALID_KELVIN_MAX)
+                                if (maxTemperature > VALID_KELVIN_MIN && maxTemperature < VALID_KELVIN_MAX)
                                 {
-                                    int key = (int)Math.Round(tmpTemperature * 10);
+                                    int key = (int)Math.Round(maxTemperature * 10);
 
                                     if (CurrentSampleMap.ContainsKey(key))
                                     {
@@ -2015,7 +2015,7 @@ namespace NORVAVAN.WLIR_IR
             // still needed.
             SampleCount = totalSmpCount;
 
-            List<float> smpTempetures = new List<float>();
+            List<float> sampleTemperatures = new List<float>();
 
             //用前80%的样本，建立校正关系。
             int curSmpCount = 0;
@@ -2034,18 +2034,18 @@ namespace NORVAVAN.WLIR_IR
                 for (int index = 0; index < kvp.Value; index++)
                 {
                     // Converts the key back to kelvin, for example 3095 → 309.5.
-                    smpTempetures.Add((float)kvp.Key / 10);
+                    sampleTemperatures.Add((float)kvp.Key / 10);
                 }
 
                 curSmpCount += kvp.Value;
             }
 
-            if (smpTempetures.Count != 0)
+            if (sampleTemperatures.Count != 0)
             {
                 // Offset = mean of the kept samples in the display unit − threshold + 0.5, clamped
                 // to 0..0.5. Example in °C with a 37.3 threshold: a mean of 37.0 gives 0.2, 36.5
                 // gives −0.3 clamped to 0, and 38.0 is clamped to 0.5.
-                float curAlarmOffset = new NORVAVANTemperature(smpTempetures.Average(), TemperatureUnit.K).CurTemperature - AlarmTemperature + DIFF_VALUE;
+                float curAlarmOffset = new NORVAVANTemperature(sampleTemperatures.Average(), TemperatureUnit.K).CurTemperature - AlarmTemperature + DIFF_VALUE;
                 if (curAlarmOffset < 0)
                 {
                     _AlarmTemperatureOffset = 0;
@@ -2059,10 +2059,10 @@ namespace NORVAVAN.WLIR_IR
                     _AlarmTemperatureOffset = curAlarmOffset;
                 }
 
-                smpTempetures.Sort();
+                sampleTemperatures.Sort();
 
-                float minTmp = smpTempetures[0];
-                float maxTmp = smpTempetures[smpTempetures.Count - 1];
+                float minTmp = sampleTemperatures[0];
+                float maxTmp = sampleTemperatures[sampleTemperatures.Count - 1];
 
                 // Sets the measured range from the kept samples. A width below AI_MIN_RANGE (1.3
                 // K) is widened by 0.65 K on each side, so 308.6..309.2 becomes 307.95..309.85. A
@@ -2245,7 +2245,7 @@ namespace NORVAVAN.WLIR_IR
                     if (srcTValues != null)
                     {
                         int count = 5;
-                        bool flag = false;
+                        bool isPatchFound = false;
                         double matchingTotalTemperature = 0;
                         // Up to 5 passes, with a 1 s pause after each pass that finds nothing; each
                         // later pass scans the latest frame (the last one read, once disconnected).
@@ -2285,22 +2285,22 @@ namespace NORVAVAN.WLIR_IR
                                     }
                                     if (isMatching)
                                     {
-                                        flag = true;
+                                        isPatchFound = true;
                                         break;
                                     }
                                 }
-                                if (flag)
+                                if (isPatchFound)
                                 {
                                     break;
                                 }
                             }
-                            if (flag)
+                            if (isPatchFound)
                             {
                                 break;
                             }
                         }
 
-                        if (flag)
+                        if (isPatchFound)
                         {
                             // Takes the mean of the 36 pixels; the offset is the setpoint AD minus
                             // the measured AD, as a signed int. Example: a setpoint of 8000 and a
@@ -2333,7 +2333,7 @@ namespace NORVAVAN.WLIR_IR
         }
 
         /// <summary>
-        /// MainForm触发OWB.WLIR_IR.NORVAVANMainForm.FormClosing事件的事件处理函数。
+        /// MainForm触发NORVAVAN.WLIR_IR.NORVAVANMainForm.FormClosing事件的事件处理函数。
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
@@ -2345,7 +2345,7 @@ namespace NORVAVAN.WLIR_IR
             SaveIPTemplateConfig(Path.Combine(NORVAVANApplicationSettings.BaseDirectory, "~DCPreference.xml"));
             SaveIRTemplateConfig(Path.Combine(NORVAVANApplicationSettings.BaseDirectory, IR_PREFERENCE_FILE));
            
-            reminderSoundPlayer.Stop();
+            alarmSoundPlayer.Stop();
             // Each pending task gets at most 200 ms. Only the last started task of each kind is
             // tracked.
             if (ReminderTask != null)
@@ -2471,7 +2471,7 @@ namespace NORVAVAN.WLIR_IR
         }
 
         /// <summary>
-        /// tsbIRConnect的Click事件的处理函数。
+        /// tsbIRCamera的Click事件的处理函数。
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
@@ -2569,10 +2569,10 @@ namespace NORVAVAN.WLIR_IR
                 {
                     case "1":
 
-                        List<OWBZUsbNode> szNodes = OWBZUsbSDK.DetectUsbDevice();
-                        for (int index = 0; index < szNodes.Count; index++)
+                        List<OWBZUsbNode> usbNodes = OWBZUsbSDK.DetectUsbDevice();
+                        for (int index = 0; index < usbNodes.Count; index++)
                         {
-                            OWBZUsbNode node = szNodes[index];
+                            OWBZUsbNode node = usbNodes[index];
                             ipAddress = node.Address;
                             type = IRCameraType.MG200;
                             // Only the first node is taken.
@@ -2866,15 +2866,15 @@ namespace NORVAVAN.WLIR_IR
                         this.BeginInvoke(new Action(() => {
                             speechQRCode.SpeakAsync("QR-Code scanned");
                             messageBox = NORVAVANMessageBox.ShowMessageForm("QR-Code scanned", Resources.Information, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                            changeCodeText = true;
+                            isQRCodePopupShown = true;
                         }));
                         
                     }
                     // The first frame without a code after a popup queues one close, 2 s later;
-                    // changeCodeText prevents repeats.
-                    if (string.IsNullOrEmpty(content) && changeCodeText)
+                    // isQRCodePopupShown prevents repeats.
+                    if (string.IsNullOrEmpty(content) && isQRCodePopupShown)
                     {
-                        changeCodeText = false;
+                        isQRCodePopupShown = false;
                         Task.Factory.StartNew(() => {
                             System.Threading.Thread.Sleep(2000);
                             this.BeginInvoke(new Action(() => {
@@ -3310,9 +3310,9 @@ namespace NORVAVAN.WLIR_IR
                 {
                     NORVAVANFaceDrawInfo faceDrawInfo = tmpFaceDrawInfoList[index];
 
-                    Rectangle irDrawRect = new Rectangle((int)(faceDrawInfo.RectF.X * pbDCCamera.Width), (int)(faceDrawInfo.RectF.Y * pbDCCamera.Height), (int)(faceDrawInfo.RectF.Width * pbDCCamera.Width), (int)(faceDrawInfo.RectF.Height * pbDCCamera.Height));
+                    Rectangle dcDrawRect = new Rectangle((int)(faceDrawInfo.RectF.X * pbDCCamera.Width), (int)(faceDrawInfo.RectF.Y * pbDCCamera.Height), (int)(faceDrawInfo.RectF.Width * pbDCCamera.Width), (int)(faceDrawInfo.RectF.Height * pbDCCamera.Height));
 
-                    DrawRectangle(g, irDrawRect, IsSample, IsStable, faceDrawInfo.IsReminder);
+                    DrawRectangle(g, dcDrawRect, IsSample, IsStable, faceDrawInfo.IsReminder);
                     if (NORVAVANGlobal.Admin.IsTempVisual)
                     {
                         string temperatureStr = faceDrawInfo.ToString();
@@ -3321,7 +3321,7 @@ namespace NORVAVAN.WLIR_IR
 
                         StringFormat stringFormat = new StringFormat();
 
-                        if (irDrawRect.Y <= sizeF.Height)
+                        if (dcDrawRect.Y <= sizeF.Height)
                         {
                             stringFormat.LineAlignment = StringAlignment.Near;
                         }
@@ -3331,7 +3331,7 @@ namespace NORVAVAN.WLIR_IR
                         }
 
                         stringFormat.Alignment = StringAlignment.Near;
-                        DrawHollowString(g, temperatureStr, irDrawRect.Location, f, stringFormat, IsSample, IsStable, faceDrawInfo.IsReminder);
+                        DrawHollowString(g, temperatureStr, dcDrawRect.Location, f, stringFormat, IsSample, IsStable, faceDrawInfo.IsReminder);
                     }
                 }
 
@@ -3500,11 +3500,11 @@ namespace NORVAVAN.WLIR_IR
                 // Order matters: both temperatures are wrapped with the old unit before Unit
                 // changes, then read back in the new unit. Example: a 38 °C threshold becomes
                 // 100.4 after switching to °F.
-                NORVAVANTemperature tmpTemp = new NORVAVANTemperature(AlarmTemperature, NORVAVANTemperature.Unit);
+                NORVAVANTemperature alarmTemp = new NORVAVANTemperature(AlarmTemperature, NORVAVANTemperature.Unit);
                 NORVAVANTemperature blackTemp = new NORVAVANTemperature(NORVAVANGlobal.Admin.BlackTemperature, NORVAVANTemperature.Unit);
                 NORVAVANTemperature.Unit = NORVAVANGlobal.Admin.TemperatureUnit;
                 // Setting the control raises ValueChanged, which stores the converted threshold.
-                nudAlarmTemperature.Value = Convert.ToDecimal(tmpTemp.CurTemperature);
+                nudAlarmTemperature.Value = Convert.ToDecimal(alarmTemp.CurTemperature);
                 NORVAVANGlobal.Admin.BlackTemperature = blackTemp.CurTemperature;
 
                 NORVAVANTemperature.Decimal = NORVAVANGlobal.Admin.TemperatureDecimal;
@@ -3595,8 +3595,8 @@ namespace NORVAVAN.WLIR_IR
 
             DateTime nowDateTime = DateTime.Now;
 
-            string defaultClearPath = Path.Combine(NORVAVANGlobal.Admin.SavePath, "Grab");
-            String ymdPath = Path.Combine(defaultClearPath, nowDateTime.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture));
+            string grabPath = Path.Combine(NORVAVANGlobal.Admin.SavePath, "Grab");
+            String ymdPath = Path.Combine(grabPath, nowDateTime.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture));
 
             if (!System.IO.Directory.Exists(ymdPath))
             {
@@ -3615,8 +3615,8 @@ namespace NORVAVAN.WLIR_IR
             pbDCCamera.DrawToBitmap(bitmap, new Rectangle(0, 0, pbDCCamera.Width, pbDCCamera.Height));
 
 
-            string clearFileName = Path.Combine(ymdPath, DC_PREFIX + nowDateTime.ToString("yyyy-MM-dd_HHmmss", System.Globalization.CultureInfo.InvariantCulture) + JPG_EXTENSION);
-            bitmap.Save(clearFileName);
+            string snapshotFileName = Path.Combine(ymdPath, DC_PREFIX + nowDateTime.ToString("yyyy-MM-dd_HHmmss", System.Globalization.CultureInfo.InvariantCulture) + JPG_EXTENSION);
+            bitmap.Save(snapshotFileName);
 
             NORVAVANPopupMessageBox.ShowMessage(bitmap, ymdPath, NORVAVANGlobal.MainForm, PopupMessageBox_Click);
         }
@@ -3704,8 +3704,8 @@ namespace NORVAVAN.WLIR_IR
         {
             DateTime nowDateTime = DateTime.Now;
 
-            string defaultClearPath = Path.Combine(NORVAVANGlobal.Admin.SavePath, "Preview");
-            String ymdPath = Path.Combine(defaultClearPath, nowDateTime.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture));
+            string previewPath = Path.Combine(NORVAVANGlobal.Admin.SavePath, "Preview");
+            String ymdPath = Path.Combine(previewPath, nowDateTime.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture));
 
             if (!System.IO.Directory.Exists(ymdPath))
             {
@@ -3834,10 +3834,10 @@ namespace NORVAVAN.WLIR_IR
             }
             else
             {
-                int x = SystemInformation.PrimaryMonitorSize.Width;
-                int y = SystemInformation.PrimaryMonitorSize.Height;
+                int screenWidth = SystemInformation.PrimaryMonitorSize.Width;
+                int screenHeight = SystemInformation.PrimaryMonitorSize.Height;
 
-                pSampleComplete.Location = new Point((x - pSampleComplete.Width) / 2, (y - pSampleComplete.Height) / 2);
+                pSampleComplete.Location = new Point((screenWidth - pSampleComplete.Width) / 2, (screenHeight - pSampleComplete.Height) / 2);
             }
 
 
@@ -3953,17 +3953,17 @@ namespace NORVAVAN.WLIR_IR
             // The IR image is passed by reference. The DC frame is copied under the lock because
             // DCCamera_Play keeps replacing it.
             Image irImage = IRImage;
-            Image dcChoosedImage = null;
+            Image dcImageCopy = null;
 
             lock (LockDCImage)
             {
                 if (DCImage != null)
                 {
-                    dcChoosedImage = new Bitmap(DCImage);
+                    dcImageCopy = new Bitmap(DCImage);
                 }
             }
 
-            NORVAVANMatchForm matchForm = new NORVAVANMatchForm(irImage, dcChoosedImage);
+            NORVAVANMatchForm matchForm = new NORVAVANMatchForm(irImage, dcImageCopy);
             if (matchForm.ShowDialog() == DialogResult.OK)
             {
                 // After OK, reloads the list and re-checks NORVAVANGlobal.Match.
@@ -4184,8 +4184,8 @@ namespace NORVAVAN.WLIR_IR
                                     // Convert.ToBoolean, so 0 and 1 map to false and true.
                                     if (p.PropertyType.IsEnum)
                                     {
-                                        object obj = Enum.Parse(p.PropertyType, Enum.GetName(p.PropertyType, value));
-                                        p.SetValue(dbObj, obj, null);
+                                        object enumValue = Enum.Parse(p.PropertyType, Enum.GetName(p.PropertyType, value));
+                                        p.SetValue(dbObj, enumValue, null);
                                     }
                                     else if (p.PropertyType.Equals(typeof(Boolean)))
                                     {
@@ -4203,20 +4203,20 @@ namespace NORVAVAN.WLIR_IR
                         // "custom".
                         if (dbObj is NORVAVANMatchObject)
                         {
-                            NORVAVANMatchObject obj = (dbObj as NORVAVANMatchObject);
-                            switch (obj.ID)
+                            NORVAVANMatchObject matchObject = (dbObj as NORVAVANMatchObject);
+                            switch (matchObject.ID)
                             {
                                 case 1://800*500D
-                                    obj.Name = "2M";
+                                    matchObject.Name = "2M";
                                     break;
                                 case 2://1200*750
-                                    obj.Name = "2.5M";
+                                    matchObject.Name = "2.5M";
                                     break;
                                 case 3://1600*1000
-                                    obj.Name = "3M";
+                                    matchObject.Name = "3M";
                                     break;
                                 default:
-                                    obj.Name = "custom";
+                                    matchObject.Name = "custom";
                                     break;
                             }
                         }
