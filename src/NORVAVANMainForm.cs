@@ -1147,8 +1147,6 @@ namespace NORVAVAN.WLIR_IR
             // and the marker update.
             while (!DetectTaskCanceled)
             {
-                DateTime nowDateTime = DateTime.Now;
-
                 // If either camera is down, the loop polls once a second.
                 if (IRCamera.IsConnected && DCCamera.IsConnected)
                 {
@@ -1191,7 +1189,6 @@ namespace NORVAVAN.WLIR_IR
                         // PInPWidth 0.5, X is 480 and Width is 960.
                         Rectangle ScopeRect = new Rectangle((int)(dcImage.Width * matchObject.PInPX), (int)(dcImage.Height * matchObject.PInPY), (int)(dcImage.Width * matchObject.PInPWidth), (int)(dcImage.Height * matchObject.PInPHeight));
 
-                        DateTime startTime = DateTime.Now;
                         MultiFaceInfo faceInfoList = FaceUtil.DetectFace(faceEngine, dcImage);
                         // faceNum and faceRects come fresh from the SDK on each call. faceID is
                         // what the marker collection and the alarm popups key on.
@@ -1746,7 +1743,7 @@ namespace NORVAVAN.WLIR_IR
                 if (logo != null)
                 {
                     // The logo sits 5 px from the left edge, flush with the bottom.
-                    g.DrawImage(logo, new Point((int)(5), image.Height - logo.Height));
+                    g.DrawImage(logo, new Point(5, image.Height - logo.Height));
                 }
 
                 g.Dispose();
@@ -2561,13 +2558,12 @@ namespace NORVAVAN.WLIR_IR
         {
             type = default(IRCameraType);
             string ipAddress = string.Empty;
-            NORVAVANGlobal.Device.DeviceModel = "IR";
+            NORVAVANGlobal.Device.DeviceModel = NORVAVANConst.DEVICE_IR;
             if (NORVAVANGlobal.Device.GetObjectByKey())
             {
-                var deviceType = NORVAVANGlobal.Device.Type;
-                switch (deviceType)
+                switch (NORVAVANGlobal.Device.Type)
                 {
-                    case "1":
+                    case NORVAVANConst.TYPE_USB:
 
                         List<OWBZUsbNode> usbNodes = OWBZUsbSDK.DetectUsbDevice();
                         for (int index = 0; index < usbNodes.Count; index++)
@@ -2597,7 +2593,7 @@ namespace NORVAVAN.WLIR_IR
 
 
                         break;
-                    case "2":
+                    case NORVAVANConst.TYPE_NET:
                         if (string.IsNullOrEmpty(ipAddress))
                         {
                             type = IRCameraType.P2P;
@@ -2790,14 +2786,13 @@ namespace NORVAVAN.WLIR_IR
             // and logs in to the USB address picked in the index form. Type 2 builds a JVS camera
             // on the stored IP. Type 3 logs the current DCCamera instance in to RTSP_ADDRESS
             // without replacing it.
-            NORVAVANGlobal.Device.DeviceModel = "DC";
+            NORVAVANGlobal.Device.DeviceModel = NORVAVANConst.DEVICE_DC;
 
             if (NORVAVANGlobal.Device.GetObjectByKey())
             {
-                var deviceType = NORVAVANGlobal.Device.Type;
-                switch (deviceType)
+                switch (NORVAVANGlobal.Device.Type)
                 {
-                    case "1":
+                    case NORVAVANConst.TYPE_USB:
                         DCCamera = new OWBRTSPDCCamera(0);
                         OWBIPIndexForm ipForm = new OWBIPIndexForm();
 
@@ -2812,7 +2807,7 @@ namespace NORVAVAN.WLIR_IR
                             }
                         }
                         break;
-                    case "2":
+                    case NORVAVANConst.TYPE_NET:
                         DCCamera = new OWBJVSDCCamera(0);
                         this.Cursor = Cursors.WaitCursor;
                         DCCamera.LoginCamera(NORVAVANGlobal.Device.IP, string.Empty, string.Empty);
@@ -2822,7 +2817,7 @@ namespace NORVAVAN.WLIR_IR
                         }
 
                         break;
-                    case "3":
+                    case NORVAVANConst.TYPE_PHONE:
                         this.Cursor = Cursors.WaitCursor;
                         DCCamera.LoginCamera(NORVAVANGlobal.RTSP_ADDRESS, string.Empty, string.Empty);
                         if (!DCCamera.IsConnected)
@@ -3433,8 +3428,6 @@ namespace NORVAVAN.WLIR_IR
             {
                 blackPen.LineJoin = LineJoin.MiterClipped;
 
-                Brush tmpBrush = brush;
-
                 using (GraphicsPath gp = new GraphicsPath())
                 {
                     gp.AddString(s, font.FontFamily, (int)font.Style, g.DpiY * font.Size / 72f, point, sf);
@@ -3442,7 +3435,7 @@ namespace NORVAVAN.WLIR_IR
                     g.CompositingQuality = CompositingQuality.GammaCorrected;
                     g.SmoothingMode = SmoothingMode.HighQuality;
                     g.DrawPath(blackPen, gp);
-                    g.FillPath(tmpBrush, gp);
+                    g.FillPath(brush, gp);
                     g.Restore(gs);
                 }
             }
@@ -4169,7 +4162,7 @@ namespace NORVAVAN.WLIR_IR
                     string columnName = "";
                     foreach (DataRow row in result.Rows)
                     {
-                        System.Reflection.PropertyInfo[] propertyInfos = ((object)dbObj).GetType().GetProperties();
+                        System.Reflection.PropertyInfo[] propertyInfos = dbObj.GetType().GetProperties();
                         foreach (System.Reflection.PropertyInfo p in propertyInfos)
                         {
                             columnName = p.Name;
