@@ -156,16 +156,16 @@ namespace NORVAVAN.WLIR_IR
             // Handles one frame. Only faces that are live and inside the IR rectangle are
             // considered. A flagged face is reported once per face ID, because _ReminderFaceIDList
             // remembers the IDs already reported.
-            List<NORVAVANFaceDrawInfo> reminderNorvaVanFaceInfoList = faceInfoList.Where(t => t.IsReminder && t.IsLive && t.IsInIRRect).ToList();
+            List<NORVAVANFaceDrawInfo> liveReminderFaceInfoList = faceInfoList.Where(t => t.IsReminder && t.IsLive && t.IsInIRRect).ToList();
             List<NORVAVANFaceDrawInfo> reminderFaceInfoList = new List<NORVAVANFaceDrawInfo>();
-            for (int i = 0; i < reminderNorvaVanFaceInfoList.Count; i++)
+            for (int i = 0; i < liveReminderFaceInfoList.Count; i++)
             {
                 // IDs are recorded here even in sample mode, so a flagged face seen while sampling
                 // is not counted again once sampling ends.
-                if (!_ReminderFaceIDList.Contains(reminderNorvaVanFaceInfoList[i].FaceID))
+                if (!_ReminderFaceIDList.Contains(liveReminderFaceInfoList[i].FaceID))
                 {
-                    reminderFaceInfoList.Add(reminderNorvaVanFaceInfoList[i]);
-                    _ReminderFaceIDList.Add(reminderNorvaVanFaceInfoList[i].FaceID);
+                    reminderFaceInfoList.Add(liveReminderFaceInfoList[i]);
+                    _ReminderFaceIDList.Add(liveReminderFaceInfoList[i].FaceID);
                 }
             }
             // Drops only the single oldest ID per call. An ID dropped this way is reported as new
@@ -182,7 +182,7 @@ namespace NORVAVAN.WLIR_IR
                 NewReminderCount = reminderFaceInfoList.Count;
                 // Tests the filtered list, not the deduplicated one, so the event fires while any
                 // flagged face is in view and may carry an empty list.
-                if (reminderNorvaVanFaceInfoList.Count > 0)
+                if (liveReminderFaceInfoList.Count > 0)
                 {
                     if (ReminderTrigger != null && dcImage != null)
                     {
@@ -192,7 +192,7 @@ namespace NORVAVAN.WLIR_IR
             }
 
             var liveList = faceInfoList.Where(t => t.IsLive && t.IsInIRRect).ToList();
-            var NewFaceList = new List<NORVAVANFaceDrawInfo>();
+            var newFaceList = new List<NORVAVANFaceDrawInfo>();
             for (int i = 0; i < liveList.Count; i++)
             {
                 int faceID = liveList[i].FaceID;
@@ -200,7 +200,7 @@ namespace NORVAVAN.WLIR_IR
                 // sightings append to the existing marker.
                 if (!Map.ContainsKey(faceID))
                 {
-                    NewFaceList.Add(liveList[i]);
+                    newFaceList.Add(liveList[i]);
                     Map.TryAdd(faceID, new NORVAVANFaceMarker(liveList[i]));
                 }
                 else
@@ -226,13 +226,13 @@ namespace NORVAVAN.WLIR_IR
 
             if (!NORVAVANGlobal.MainForm.IsSample)
             {
-                AccCount += NewFaceList.Count;
-                NewAccCount = NewFaceList.Count;
-                if (NewFaceList.Count > 0)
+                AccCount += newFaceList.Count;
+                NewAccCount = newFaceList.Count;
+                if (newFaceList.Count > 0)
                 {
                     if (PreviewTrigger != null && dcImage != null)
                     {
-                        PreviewTrigger(this, new PreviewEventArgs(NewFaceList, dcImage, irFrame, sampleMap));
+                        PreviewTrigger(this, new PreviewEventArgs(newFaceList, dcImage, irFrame, sampleMap));
                     }
                 }
             }
@@ -283,7 +283,7 @@ namespace NORVAVAN.WLIR_IR
             }
 
             // Counts are published only when this frame added a new face or a newly flagged one.
-            if (StaticsTrigger != null && (reminderFaceInfoList.Count != 0 || NewFaceList.Count != 0))
+            if (StaticsTrigger != null && (reminderFaceInfoList.Count != 0 || newFaceList.Count != 0))
             {
                 StaticsTrigger(this, new StaticsEventArgs(AccCount, ReminderCount, NewAccCount, NewReminderCount));
             }

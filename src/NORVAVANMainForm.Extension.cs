@@ -30,9 +30,9 @@ namespace NORVAVAN.WLIR_IR
                 ToolStripButton button = e.Item as ToolStripButton;
                 if (button != null && button.Selected == true)
                 {
-                    Rectangle re = new Rectangle(Point.Empty, e.Item.Size);
+                    Rectangle bounds = new Rectangle(Point.Empty, e.Item.Size);
                     using SolidBrush brush = new SolidBrush(Color.FromArgb(100, 100, 100));
-                    e.Graphics.FillRectangle(brush, re);
+                    e.Graphics.FillRectangle(brush, bounds);
                 }
                 else
                     base.OnRenderButtonBackground(e);
@@ -43,9 +43,9 @@ namespace NORVAVAN.WLIR_IR
                 ToolStripDropDownButton button = e.Item as ToolStripDropDownButton;
                 if (button != null && button.Selected == true)
                 {
-                    Rectangle re = new Rectangle(Point.Empty, e.Item.Size);
+                    Rectangle bounds = new Rectangle(Point.Empty, e.Item.Size);
                     using SolidBrush brush = new SolidBrush(Color.FromArgb(100, 100, 100));
-                    e.Graphics.FillRectangle(brush, re);
+                    e.Graphics.FillRectangle(brush, bounds);
                 }
                 else
                     base.OnRenderDropDownButtonBackground(e);
@@ -56,9 +56,9 @@ namespace NORVAVAN.WLIR_IR
                 ToolStripSplitButton button = e.Item as ToolStripSplitButton;
                 if (button != null && button.Selected == true)
                 {
-                    Rectangle re = new Rectangle(Point.Empty, e.Item.Size);
+                    Rectangle bounds = new Rectangle(Point.Empty, e.Item.Size);
                     using SolidBrush brush = new SolidBrush(Color.FromArgb(100, 100, 100));
-                    e.Graphics.FillRectangle(brush, re);
+                    e.Graphics.FillRectangle(brush, bounds);
                 }
                 else
                     base.OnRenderSplitButtonBackground(e);
@@ -69,9 +69,6 @@ namespace NORVAVAN.WLIR_IR
             /// </summary>
             protected override void OnRenderSeparator(ToolStripSeparatorRenderEventArgs e)
             {
-                ToolStripSeparator button = e.Item as ToolStripSeparator;
-                Rectangle re = new Rectangle(Point.Empty, e.Item.Size);
-
                 using Pen pen = new Pen(Color.FromArgb(102, 102, 102), 2);
                 e.Graphics.DrawLine(pen, new Point(e.Item.ContentRectangle.X, e.Item.ContentRectangle.Y), new Point(e.Item.ContentRectangle.X, e.Item.ContentRectangle.Bottom));
             }
@@ -91,7 +88,7 @@ namespace NORVAVAN.WLIR_IR
         /// receivers and the SMTP server are all set. Sending runs on a pool task, and its result
         /// is not used.
         /// </summary>
-        private void SendAlarmMail(float Temperature, string fileName, DateTime happenTime, int count, float currentTemperature, TemperatureUnit unit)
+        private void SendAlarmMail(float correctedTemperature, string fileName, DateTime happenTime, int count, float currentTemperature, TemperatureUnit unit)
         {
             string unitStr = " ℉";
             switch (unit)
@@ -112,21 +109,21 @@ namespace NORVAVAN.WLIR_IR
                 {
                     // The snapshot is attached and referenced from the HTML body through the
                     // ContentId "pic".
-                    System.Net.Mail.Attachment data = new System.Net.Mail.Attachment(fileName);
-                    data.ContentId = "pic";
-                    string emailcontent =
+                    System.Net.Mail.Attachment attachment = new System.Net.Mail.Attachment(fileName);
+                    attachment.ContentId = "pic";
+                    string emailContent =
                     "<DIV>" + Extension.Translate("报警温度") + ":" + currentTemperature.ToString() + unitStr + "<br/>" + Extension.Translate("报警时间") + ":" + happenTime.ToString() + "<br/><img src=\"cid:pic\"/></DIV>";
 
 
-                    List<string> list = new List<string>();
+                    List<string> receivers = new List<string>();
                     // Receivers are comma-separated and not trimmed, so spaces after commas stay
                     // in the addresses.
                     foreach (string s in NORVAVANGlobal.Mail.ReceiverMails.Split(','))
                     {
-                        list.Add(s);
+                        receivers.Add(s);
                     }
                     // The port falls back to 25 when SendPort is not an integer.
-                    bool isSuccess = MailHelper.sendMail(NORVAVANGlobal.Mail.SendTitle + "   " + count.ToString(), emailcontent, data, NORVAVANGlobal.Mail.SendMail, list, NORVAVANGlobal.Mail.SendSMTP, NORVAVANGlobal.Mail.SendMail, NORVAVANGlobal.Mail.SendMailPass, true, int.TryParse(NORVAVANGlobal.Mail.SendPort, out int port) ? port : 25, out string errorMsg);
+                    MailHelper.sendMail(NORVAVANGlobal.Mail.SendTitle + "   " + count.ToString(), emailContent, attachment, NORVAVANGlobal.Mail.SendMail, receivers, NORVAVANGlobal.Mail.SendSMTP, NORVAVANGlobal.Mail.SendMail, NORVAVANGlobal.Mail.SendMailPass, true, int.TryParse(NORVAVANGlobal.Mail.SendPort, out int port) ? port : 25, out _);
                 });
             }
         }
