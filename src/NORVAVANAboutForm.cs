@@ -92,8 +92,7 @@ namespace NORVAVAN.WLIR_IR
         private void btnUpdate_Click(object sender, EventArgs e)
         {
             NORVAVANStatusCode message = null;
-            string lang = string.Empty;
-            lang = "en";
+            string lang = "en";
             // A return of 0 means the request completed and message was filled in. The server's
             // own status code is checked separately below.
             int state = NORVAVANGlobal.Get("resource/release/" + NORVAVANApplicationSettings.ApplicationName + "?lang=" + lang + "&type=1", out message);
@@ -143,12 +142,12 @@ namespace NORVAVAN.WLIR_IR
         /// <param name="e"></param>
         private void NORVAVANAboutForm_Load(object sender, EventArgs e)
         {
-            string[] v = Application.ProductVersion.Split('.');
+            string[] parts = Application.ProductVersion.Split('.');
             for (int i = 0; i < Version.Length; i++)
             {
                 try
                 {
-                    Version[i] = Convert.ToInt32(v[i]);
+                    Version[i] = Convert.ToInt32(parts[i]);
                 }
                 catch
                 {
@@ -166,12 +165,12 @@ namespace NORVAVAN.WLIR_IR
             // Same parsing as on load. "1.10.3" gives [1,10,3], so the comparison is numeric and
             // 1.10 ranks above 1.9.
             int[] productVersion = new int[3];
-            string[] v = version.Split('.');
+            string[] parts = version.Split('.');
             for (int i = 0; i < productVersion.Length; i++)
             {
                 try
                 {
-                    productVersion[i] = Convert.ToInt32(v[i]);
+                    productVersion[i] = Convert.ToInt32(parts[i]);
                 }
                 catch
                 {
@@ -228,7 +227,7 @@ namespace NORVAVAN.WLIR_IR
         private void pbClose_MouseLeave(object sender, EventArgs e)
         {
             // Restores the top panel's color, so the icon blends in again.
-            pbClose.BackColor = Color.FromArgb(232, 232, 232);
+            pbClose.BackColor = NORVAVANDialogStyle.LightColor;
         }
 
         #region Dispose

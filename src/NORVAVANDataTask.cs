@@ -119,7 +119,7 @@ namespace NORVAVAN.WLIR_IR
                     NORVAVANTemperature temperature = new NORVAVANTemperature(faceInfo.CorrectedTemperature, TemperatureUnit.K);
                     // Celsius times ten, rounded: 36.6 becomes 366. The casts to short wrap any
                     // value above 32767.
-                    short tem = (short)(Math.Round(temperature.CurTemperature * 10));
+                    short tem = (short)(Math.Round(temperature.CurTemperature * MAGNIFICATION));
                     short type = faceInfo.IsReminder ? (short)NORVAVANFaceType.NearUnWear : (short)NORVAVANFaceType.Normal;
                     NORVAVANRegisterData.UpdateHoldingRegister(offset + i * 6, faceID);
                     NORVAVANRegisterData.UpdateHoldingRegister(offset + i * 6 + 2, tem);

@@ -30,7 +30,6 @@ namespace NORVAVAN.WLIR_IR
             IsSnapshot = false;
             IsLive = item.IsLive;
             IsReminder = item.IsReminder;
-            IsSnapshot = false;
         }
 
         public Int32 FaceID

@@ -53,7 +53,7 @@ namespace NORVAVAN.WLIR_IR
         public string Location { get; set; }
 
         [DataMember(Name = "thumbnailImage", IsRequired = true)]
-        public string Thumbnailmage { get; set; }
+        public string ThumbnailImage { get; set; }
 
         [DataMember(Name = "alarmMsg", IsRequired = true)]
         public string AlarmMsg { get; set; }
