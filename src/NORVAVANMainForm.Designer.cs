@@ -510,7 +510,7 @@ namespace NORVAVAN.WLIR_IR
             this.cmsIRCamera.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.tsmiIRFullScreen,
             this.tsmIRQuitFullScreen});
-            this.cmsIRCamera.Name = "cmsPreviewFolder";
+            this.cmsIRCamera.Name = "cmsIRCamera";
             this.cmsIRCamera.Opening += new System.ComponentModel.CancelEventHandler(this.cmsIRCamera_Opening);
             // 
             // tsmiIRFullScreen

@@ -370,7 +370,7 @@ namespace NORVAVAN.IRVision
         }
 
         public bool IsSupportAutoFocus() => true;
-        public void SetAutoPowerOffMode(bool flag) => _AutoPowerOff = flag;
+        public void SetAutoPowerOffMode(bool enabled) => _AutoPowerOff = enabled;
         public bool GetAutoPowerOffMode() => _AutoPowerOff;
     }
 }

@@ -84,12 +84,12 @@ namespace NORVAVAN.StandIn
                     (string File, string Version)[] releases = Releases(parts[2]);
                     if (releases.Length == 0)
                     {
-                        Send(response, "{\"statusCode\":404,\"message\":" + Q("No release of " + parts[2]) + "}");
+                        Send(response, "{\"statusCode\":404,\"message\":" + JsonString("No release of " + parts[2]) + "}");
                         return;
                     }
                     var newest = releases.Aggregate((a, b) => Compare(b.Version, a.Version) > 0 ? b : a);
-                    Send(response, "{\"statusCode\":200,\"message\":\"ok\",\"data\":{\"name\":" + Q(parts[2]) + ",\"showName\":" + Q(parts[2])
-                        + ",\"version\":" + Q(newest.Version) + ",\"time\":" + Q(File.GetLastWriteTime(newest.File).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture))
+                    Send(response, "{\"statusCode\":200,\"message\":\"ok\",\"data\":{\"name\":" + JsonString(parts[2]) + ",\"showName\":" + JsonString(parts[2])
+                        + ",\"version\":" + JsonString(newest.Version) + ",\"time\":" + JsonString(File.GetLastWriteTime(newest.File).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture))
                         + ",\"note\":\"\"}}");
                 }
                 else if (resource && parts[1] == "file" && (file = Releases(parts[2]).FirstOrDefault(r => r.Version == context.Request.QueryString["version"]).File) != null)
@@ -163,7 +163,7 @@ namespace NORVAVAN.StandIn
         /// <summary>
         /// A JSON string literal.
         /// </summary>
-        private static string Q(string s)
+        private static string JsonString(string s)
         {
             return "\"" + string.Concat(s.Select(c => c == '"' || c == '\\' ? "\\" + c : c < ' ' ? "\\u" + ((int)c).ToString("x4") : c.ToString())) + "\"";
         }
